@@ -5,7 +5,7 @@ namespace SUAP.Extensions
 {
     public static class ControlsExtensions
     {
-        public static Control FindControlRecursive(Control root, string id)
+        public static Control FindControlRecursive(this Control root, string id)
         {
             if (id == string.Empty)
                 return null;
@@ -29,7 +29,7 @@ namespace SUAP.Extensions
             control.Attributes.Add("class", cssClass);
         }
 
-        public static void MakeItemActive(HtmlControl control, string activeClass = "active")
+        public static void MakeItemActive(this HtmlControl control, string activeClass = "active")
         {
             control.AddCssClass(activeClass);
         }

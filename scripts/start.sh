@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Builds the site and starts it on http://127.0.0.1:8090/ with all it needs; scripts/stop.sh stops it.
+set -e
+cd "$(dirname "$0")/.."
+root=$PWD
+mkdir -p .run
+dotnet build src/SUAP.csproj -nologo -v q
+export MONO_IOMAP=all
+fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9090 > .run/fastcgi.log 2>&1 &
+echo $! > .run/fastcgi.pid
+nginx -p "$root" -c conf/nginx.conf > .run/nginx.log 2>&1 &
+echo $! > .run/nginx-main.pid
+for i in $(seq 1 60); do
+    curl -sf -o /dev/null http://127.0.0.1:8090/Login.aspx && break
+    sleep 1
+done
+echo "SUAP: http://127.0.0.1:8090/"
