@@ -5,6 +5,10 @@ cd "$(dirname "$0")/.."
 root=$PWD
 mkdir -p .run
 dotnet build src/SUAP.csproj -nologo -v q
+dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
+mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe 14330 src/App_Data/SUAP.sqlite src/App_Data/SUAP.sql > .run/sqlserver.log 2>&1 &
+echo $! > .run/sqlserver.pid
+[ -f src/App_Data/aspnetdb.sqlite ] || sqlite3 src/App_Data/aspnetdb.sqlite < src/App_Data/aspnetdb.sql
 export MONO_IOMAP=all
 fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9090 > .run/fastcgi.log 2>&1 &
 echo $! > .run/fastcgi.pid

@@ -31,6 +31,7 @@ namespace SUAP.controls
                 InvalidUserNameOrPasswordMessage.Text = "The username cannot contain leading or trailing spaces.";
                 InvalidUserNameOrPasswordMessage.Visible = true;
                 e.Cancel = true;
+                CreateUserWizard1.UserName = string.Empty; // Mono's wizard ignores e.Cancel: with no name the provider refuses the user
             }
         }
 

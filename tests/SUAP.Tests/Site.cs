@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System;
 using System.Text.RegularExpressions;
 
 namespace SUAP.Tests
@@ -23,17 +24,45 @@ namespace SUAP.Tests
             return Read(client.GetAsync(Root + page).Result);
         }
 
-        /* Posts the last page's form with its hidden fields, the given fields and the button pressed. */
-        public string Post(Dictionary<string, string> fields, string button = null)
+        /* Posts the last page's form back with its hidden fields, as a click on the button named by its ID;
+           the other fields are given as pairs of ID and value. */
+        public string Post(string button, params string[] fields)
         {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-            foreach (var f in fields)
-                form[f.Key] = f.Value;
+            for (int i = 0; i < fields.Length; i += 2)
+                form[Name(fields[i])] = fields[i + 1];
             if (button != null)
-                form[button] = "x";
+                form[Name(button)] = "x";
             return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
+        }
+
+        private string Name(string id)
+        {
+            return Regex.Match(Html, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+        }
+
+        public static string NewName()
+        {
+            return "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        public void Register(string user, string password, string email, string phone)
+        {
+            Get("Register.aspx");
+            Post("StepNextButtonButton", "UserName", user, "Password", password, "ConfirmPassword", password, "Email", email, "txbContactPhone", phone);
+        }
+
+        public string Login(string user, string password)
+        {
+            Get("Login.aspx");
+            return Post("btnLogin", "txtUserName", user, "txtPassword", password);
+        }
+
+        public string Error
+        {
+            get { return Regex.Match(Html, "id=\"ctl00_lblError\">([^<]*)<").Groups[1].Value; }
         }
 
         private string Read(HttpResponseMessage response)
