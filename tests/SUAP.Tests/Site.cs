@@ -38,9 +38,11 @@ namespace SUAP.Tests
             return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
         }
 
-        private string Name(string id)
+        /* The form name of the field with this ID, or the name itself where no field has that ID. */
+        public string Name(string id)
         {
-            return Regex.Match(Html, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+            Match m = Regex.Match(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
+            return m.Success ? m.Groups[1].Value : id;
         }
 
         public static string NewName()
