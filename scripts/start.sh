@@ -9,6 +9,8 @@ dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
 mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe 14330 src/App_Data/SUAP.sqlite src/App_Data/SUAP.sql > .run/sqlserver.log 2>&1 &
 echo $! > .run/sqlserver.pid
 [ -f src/App_Data/aspnetdb.sqlite ] || sqlite3 src/App_Data/aspnetdb.sqlite < src/App_Data/aspnetdb.sql
+/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox .run/mail > .run/smtp.log 2>&1 &
+echo $! > .run/smtp.pid
 export MONO_IOMAP=all
 fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9090 > .run/fastcgi.log 2>&1 &
 echo $! > .run/fastcgi.pid

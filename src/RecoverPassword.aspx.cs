@@ -143,13 +143,7 @@ namespace SUAP
                 msg.From = new MailAddress("noreply@mailer.example");
                 msg.To.Add(to);
 
-                //configuro proprietà mail
-                client.Host = "smtp.gmail.com";
-                NetworkCredential credentials = new NetworkCredential("noreply@mailer.example", "<SMTP_PASSWORD>");
-                client.Port = int.Parse("587");
-                client.EnableSsl = true;
-                client.UseDefaultCredentials = false;
-                client.Credentials = credentials;
+                //proprietà mail (server, porta, SSL, credenziali) da system.net/mailSettings del Web.config
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
 
                 //invio email
