@@ -11,6 +11,12 @@ echo $! > .run/sqlserver.pid
 [ -f src/App_Data/aspnetdb.sqlite ] || sqlite3 src/App_Data/aspnetdb.sqlite < src/App_Data/aspnetdb.sql
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox .run/mail > .run/smtp.log 2>&1 &
 echo $! > .run/smtp.pid
+[ -d .run/mysql ] || mariadb-install-db --no-defaults --datadir="$root/.run/mysql" --auth-root-authentication-method=normal > .run/mariadb-install.log
+mariadbd --no-defaults --user=root --datadir="$root/.run/mysql" --socket="$root/.run/mysql.sock" --bind-address=127.0.0.1 --port=3307 > .run/mariadb.log 2>&1 &
+echo $! > .run/mariadb.pid
+for i in $(seq 1 30); do mariadb-admin --socket=.run/mysql.sock -u root ping > /dev/null 2>&1 && break; sleep 1; done
+mariadb --socket=.run/mysql.sock -u root -e "CREATE DATABASE IF NOT EXISTS suap; CREATE USER IF NOT EXISTS 'suap'@'127.0.0.1' IDENTIFIED BY 'suap'; GRANT ALL ON suap.* TO 'suap'@'127.0.0.1';"
+mariadb --socket=.run/mysql.sock -u root suap < src/App_Data/MySQL.sql
 export MONO_IOMAP=all
 fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9090 > .run/fastcgi.log 2>&1 &
 echo $! > .run/fastcgi.pid
