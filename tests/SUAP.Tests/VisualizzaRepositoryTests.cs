@@ -9,7 +9,7 @@ namespace SUAP.Tests
 {
     public class VisualizzaRepositoryTests
     {
-        public static void Clear()
+        internal static void Clear()
         {
             using (var ctx = new SUAPContext())
             {
