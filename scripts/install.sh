@@ -3,4 +3,4 @@
 set -e
 export DEBIAN_FRONTEND=noninteractive
 apt-get update -qq
-apt-get install -y -qq mono-complete nginx-light mono-fastcgi-server4 sqlite3 python3-aiosmtpd mariadb-server unixodbc odbc-mariadb >/dev/null
+apt-get install -y -qq curl mono-complete nginx-light mono-fastcgi-server4 sqlite3 python3-aiosmtpd mariadb-server unixodbc odbc-mariadb >/dev/null
