@@ -137,16 +137,15 @@ namespace SUAP.Stubs.SqlServer
         {
             byte[] data = reply.ToArray();
             reply = new MemoryStream();
-            for (int offset = 0, id = 1; offset < data.Length || offset == 0; id++)
+            int offset = 0, id = 1;
+            do
             {
                 int size = Math.Min(4088, data.Length - offset);
                 bool last = offset + size >= data.Length;
-                stream.Write(new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((size + 8) >> 8), (byte)(size + 8), 0, 0, (byte)id, 0 }, 0, 8);
+                stream.Write(new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((size + 8) >> 8), (byte)(size + 8), 0, 0, (byte)id++, 0 }, 0, 8);
                 stream.Write(data, offset, size);
                 offset += size;
-                if (last)
-                    break;
-            }
+            } while (offset < data.Length);
         }
 
         void PreLogin()

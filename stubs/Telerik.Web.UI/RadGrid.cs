@@ -140,7 +140,7 @@ namespace Telerik.Web.UI
 
         public void Rebind()
         {
-            DataSource = LoadDataSource();
+            LoadDataSource();
             DataBind();
         }
 
