@@ -28,10 +28,20 @@ namespace SUAP
             HttpCookie authCookie = Request.Cookies[FormsAuthentication.FormsCookieName];
             if (authCookie != null)
             {
-                // Extract the forms authentication cookie
-                FormsAuthenticationTicket authTicket = FormsAuthentication.Decrypt(authCookie.Value);
-                CustomPrincipal principal = new CustomPrincipal(authTicket.Name, 0, new string[] { });
-                HttpContext.Current.User = principal;
+                // Extract the forms authentication cookie; one that can't be decrypted leaves the request anonymous
+                FormsAuthenticationTicket authTicket = null;
+                try
+                {
+                    authTicket = FormsAuthentication.Decrypt(authCookie.Value);
+                }
+                catch (Exception)
+                {
+                }
+                if (authTicket != null)
+                {
+                    CustomPrincipal principal = new CustomPrincipal(authTicket.Name, 0, new string[] { });
+                    HttpContext.Current.User = principal;
+                }
             }
         }
 

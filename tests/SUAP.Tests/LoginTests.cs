@@ -1,3 +1,4 @@
+using System.Net.Http;
 using Xunit;
 
 namespace SUAP.Tests
@@ -29,6 +30,16 @@ namespace SUAP.Tests
             var site = new Site();
             site.Login(user, password);
             Assert.Equal(message, site.Error);
+        }
+
+        [Fact]
+        public void UndecryptableAuthCookieLeavesTheRequestAnonymous()
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, Site.Root + "Login.aspx");
+            request.Headers.Add("Cookie", ".MONOAUTH=AAAA; .ASPXAUTH=AAAA");
+            var response = new HttpClient(new HttpClientHandler { UseCookies = false }).SendAsync(request).Result;
+            Assert.True(response.IsSuccessStatusCode);
+            Assert.Contains("txtUserName", response.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
