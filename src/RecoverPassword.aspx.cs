@@ -10,6 +10,8 @@ using System.Security.Cryptography;
 using System.Web.Security;
 using System.Net.Mail;
 using System.Net;
+using System.Web;
+using System.Web.Caching;
 
 namespace SUAP
 {
@@ -22,7 +24,41 @@ namespace SUAP
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            //Link di conferma ricevuto per email: si procede al reset password
+            if (!IsPostBack && Request.QueryString["token"] != null)
+            {
+                string username = HttpRuntime.Cache.Remove("RecoverPassword:" + Request.QueryString["token"]) as string;
+                MembershipUser User = username == null ? null : Membership.GetUser(username);
+                if (User == null)
+                {
+                    ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = true;
+                    ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = false;
+                    ((System.Web.UI.WebControls.Label)Master.FindControl("lblError")).Text = "Errore! Link di conferma non valido o scaduto.";
+                    return;
+                }
+                string genNewPW = generatenewpw();
+                try
+                {
+                    //Uso tmppassword per fare il reset password e genero una password random che invio per email
+                    string tmpPass = User.ResetPassword();
+                    User.ChangePassword(tmpPass, genNewPW);
+                }
+                catch (Exception ex)
+                {
+                    ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = true;
+                    ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = false;
+                    ((System.Web.UI.WebControls.Label)Master.FindControl("lblError")).Text = "Errore durante il reset della password, contattare un amministratore. " + ex.Message;
+                    return;
+                }
 
+                //invio email con nuovi dati di accesso
+                if (SendMail(User.Email, User.UserName, genNewPW))
+                {
+                    ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = false;
+                    ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = true;
+                    ((System.Web.UI.WebControls.Label)Master.FindControl("lblSuccess")).Text = "Una email con i nuovi dati di accesso è stata mandata a questo indirizzo: " + User.Email + ".\nLa preghiamo di controllare la casella di posta.";
+                }
+            }
         }
 
         protected void ButtonInvia_OnClick(object sender, EventArgs e)
@@ -40,22 +76,17 @@ namespace SUAP
                 case "Email":
                     //Mail inserita
                     string username = Membership.GetUserNameByEmail(TextBoxInput.Text);
-                    MembershipUser myUser = string.IsNullOrEmpty(username) ? null : Membership.GetUser(username);
-                    string genNewPW = generatenewpw();
 
-                    //Se username esiste si procede al reset password
+                    //Se username esiste si invia il link per confermare il reset password
                     if (!string.IsNullOrEmpty(username))
                     {
-                        //invio email con nuovi dati di accesso
-                        SendMail(TextBoxInput.Text, username, genNewPW);
-
-                        ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = false;
-                        ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = true;
-                        ((System.Web.UI.WebControls.Label)Master.FindControl("lblSuccess")).Text = "Una email con i nuovi dati di accesso è stata mandata a questo indirizzo: " + TextBoxInput.Text + ".\nLa preghiamo di controllare la casella di posta.";
-
-                        //Effettua il reset password e ne genera una random come inviato per email
-                        string tmpPass = myUser.ResetPassword();
-                        myUser.ChangePassword(tmpPass, genNewPW);
+                        //invio email con il link di conferma
+                        if (SendMail(TextBoxInput.Text, username, null))
+                        {
+                            ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = false;
+                            ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = true;
+                            ((System.Web.UI.WebControls.Label)Master.FindControl("lblSuccess")).Text = "Una email con il link per confermare il reset della password è stata mandata a questo indirizzo: " + TextBoxInput.Text + ".\nLa preghiamo di controllare la casella di posta.";
+                        }
                     }
                     else
                     {
@@ -71,21 +102,17 @@ namespace SUAP
                     //Username inserito
                     MembershipUser User = Membership.GetUser(TextBoxInput.Text);
                     string email = User?.Email;
-                    string genNewPW2 = generatenewpw();
 
-                    //Se username esiste si procede al resetpassword
+                    //Se username esiste si invia il link per confermare il reset password
                     if (!string.IsNullOrEmpty(email))
                     {
-                        ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = false;
-                        ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = true;
-                        ((System.Web.UI.WebControls.Label)Master.FindControl("lblSuccess")).Text = "Una email con i nuovi dati di accesso è stata mandata a questo indirizzo: " + email + ".\nLa preghiamo di controllare la casella di posta.";
-
-                        //invio email con nuovi dati di accesso
-                        SendMail(email, TextBoxInput.Text, genNewPW2);
-
-                        //Uso tmppassword per fare il reset password e genero una password random che invio per email
-                        string tmpPass = User.ResetPassword();
-                        User.ChangePassword(tmpPass, genNewPW2);
+                        //invio email con il link di conferma
+                        if (SendMail(email, TextBoxInput.Text, null))
+                        {
+                            ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = false;
+                            ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = true;
+                            ((System.Web.UI.WebControls.Label)Master.FindControl("lblSuccess")).Text = "Una email con il link per confermare il reset della password è stata mandata a questo indirizzo: " + email + ".\nLa preghiamo di controllare la casella di posta.";
+                        }
                     }
                     else
                     {
@@ -117,9 +144,22 @@ namespace SUAP
             return rs.ToString();
         }
 
+        //Metodo per generare il link, valido un'ora e una sola volta, che conferma il reset password dell'utente
+        protected string generateconfirmlink(string username)
+        {
+            byte[] buffer = new byte[16];
+            using (RandomNumberGenerator rand = RandomNumberGenerator.Create())
+            {
+                rand.GetBytes(buffer);
+            }
+            string token = HttpServerUtility.UrlTokenEncode(buffer);
+            HttpRuntime.Cache.Insert("RecoverPassword:" + token, username, null, DateTime.Now.AddHours(1), Cache.NoSlidingExpiration);
+            return Request.Url.GetLeftPart(UriPartial.Path) + "?token=" + token;
+        }
 
-        //Metodo per inviare email con nuovi dati di accesso
-        protected void SendMail(string to, string username, string newpw)
+        //Metodo per inviare email con nuovi dati di accesso, o senza password (newpw null) con il link
+        //valido un'ora che conferma il reset; restituisce false, mostrando l'errore, se l'invio fallisce
+        protected bool SendMail(string to, string username, string newpw)
         {
             MailMessage msg = new MailMessage();
             SmtpClient client = new SmtpClient();
@@ -128,12 +168,22 @@ namespace SUAP
                 //preparo email
                 string recipients = to;
                 string subject = "SUAP - Reset Password";
-                string body = "Come da richiesta la sua password ha subito un reset, di seguito i suoi nuovi dati di accesso: \n \n";
-                body = body + "Email: " + to + " \n";
-                body = body + "Username: " + username + " \n";
-                body = body + "Password: " + newpw + " \n \n";
+                string body;
+                if (newpw == null)
+                {
+                    body = "Abbiamo ricevuto una richiesta di reset della password per l'utente " + username + ". Per confermarla apra questo link: \n \n";
+                    body += generateconfirmlink(username) + " \n \n";
+                    body += "Se non ha richiesto il reset, ignori questa email: la sua password resta invariata.\n \n \n";
+                }
+                else
+                {
+                    body = "Come da richiesta la sua password ha subito un reset, di seguito i suoi nuovi dati di accesso: \n \n";
+                    body = body + "Email: " + to + " \n";
+                    body = body + "Username: " + username + " \n";
+                    body = body + "Password: " + newpw + " \n \n";
 
-                body += "La invitiamo ad eseguire il login con questi dati.\n \n \n";
+                    body += "La invitiamo ad eseguire il login con questi dati.\n \n \n";
+                }
                 body += "Cordiali saluti, \n";
                 body += "SUAP Staff";
 
@@ -148,12 +198,19 @@ namespace SUAP
 
                 //invio email
                 client.Send(msg);
+                return true;
             }
             catch (Exception ex)
             {
                 ((HtmlGenericControl)Master.FindControl("errorDiv")).Visible = true;
                 ((HtmlGenericControl)Master.FindControl("successDiv")).Visible = false;
                 ((System.Web.UI.WebControls.Label)Master.FindControl("lblError")).Text = "Errore durante la fase di invio email, contattare un amministratore. " + ex.Message;
+                return false;
+            }
+            finally
+            {
+                msg.Dispose();
+                client.Dispose();
             }
         }
     }

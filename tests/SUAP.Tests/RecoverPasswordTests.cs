@@ -15,24 +15,50 @@ namespace SUAP.Tests
             return site.Error;
         }
 
+        static string Mail(string email, string text)
+        {
+            return Directory.GetFiles("../../../../../.run/mail/new").Select(File.ReadAllText).SingleOrDefault(m => m.Contains("\nTo: " + email) && m.Contains(text));
+        }
+
+        static string LoginPage(string user, string password)
+        {
+            var site = new Site();
+            site.Login(user, password);
+            return site.Url.Substring(Site.Root.Length);
+        }
+
         [Theory]
         [InlineData("Username")]
         [InlineData("Email")]
-        public void NewPasswordIsMailedAndReplacesTheOldOne(string type)
+        public void ConfirmedLinkMailsANewPasswordThatReplacesTheOldOne(string type)
         {
             string name = Site.NewName(), email = name + "@example.org";
             new Site().Register(name, "secret1", email, "1");
             Assert.Equal("", Recover(type, type == "Email" ? email : name));
+            Assert.Equal("Attivita.aspx", LoginPage(name, "secret1"));
 
-            string mail = Directory.GetFiles("../../../../../.run/mail/new").Select(File.ReadAllText).Single(m => m.Contains("\nTo: " + email));
-            Assert.Contains("Username: " + name + " ", mail);
-            string password = Regex.Match(mail, "Password: (\\w{6}) ").Groups[1].Value;
+            string link = Regex.Match(Mail(email, "?token="), Regex.Escape(Site.Root) + "(\\S+)").Groups[1].Value;
             var site = new Site();
-            site.Login(name, password);
-            Assert.EndsWith("/Attivita.aspx", site.Url);
-            site = new Site();
-            site.Login(name, "secret1");
-            Assert.Equal("Nome utente o password non valida!", site.Error);
+            site.Get(link);
+            Assert.Equal("", site.Error);
+            site.Get(link);
+            Assert.Equal("Errore! Link di conferma non valido o scaduto.", site.Error);
+
+            string mail = Mail(email, "Password: ");
+            Assert.Contains("Username: " + name + " ", mail);
+            Assert.Equal("Attivita.aspx", LoginPage(name, Regex.Match(mail, "Password: (\\w{6}) ").Groups[1].Value));
+            Assert.StartsWith("Login.aspx", LoginPage(name, "secret1"));
+        }
+
+        [Theory]
+        [InlineData("Username")]
+        [InlineData("Email")]
+        public void FailedMailShowsItsErrorAndKeepsThePassword(string type)
+        {
+            string name = Site.NewName(), email = name + "@@example.org";
+            new Site().Register(name, "secret1", email, "1");
+            Assert.StartsWith("Errore durante la fase di invio email", Recover(type, type == "Email" ? email : name));
+            Assert.Equal("Attivita.aspx", LoginPage(name, "secret1"));
         }
 
         [Theory]
