@@ -29,7 +29,7 @@ namespace SUAP {
             } catch (Exception ex) {
                 return ex.Message;
             } finally {
-                dbconn.Close();
+                dbconn?.Close();
             }
 
         }
@@ -54,9 +54,9 @@ namespace SUAP {
                 dbcmd.Dispose();
 
             } catch (Exception) {
-                // do nothing
+                throw;
             } finally {
-                dbconn.Close();
+                dbconn?.Close();
             }
 
             return result;
@@ -77,9 +77,9 @@ namespace SUAP {
                 dbcmd.Dispose();
 
             } catch (Exception) {
-                // do nothing
+                throw;
             } finally {
-                dbconn.Close();
+                dbconn?.Close();
             }
 
             return result;
@@ -101,9 +101,9 @@ namespace SUAP {
                 dbcmd.Dispose();
 
             } catch (Exception) {
-                // do nothing
+                throw;
             } finally {
-                dbconn.Close();
+                dbconn?.Close();
             }
 
             return result;

@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.Odbc;
 using Xunit;
@@ -22,6 +23,21 @@ namespace SUAP.Tests
         public void DatabaseConnectionIsOk()
         {
             Assert.Equal("ok", Utils.VerifiyDatabaseConnection());
+        }
+
+        static void VerifyWithoutConfiguration()
+        {
+            AppDomain.CurrentDomain.SetData("result", Utils.VerifiyDatabaseConnection());
+        }
+
+        [Fact]
+        public void MissingConnectionStringIsReportedNotThrown()
+        {
+            AppDomain domain = AppDomain.CreateDomain("NoConfiguration", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = "none.config" });
+            domain.DoCallBack(VerifyWithoutConfiguration);
+            Assert.NotEqual("ok", domain.GetData("result"));
+            AppDomain.Unload(domain);
         }
 
         [Fact]
