@@ -78,9 +78,11 @@ namespace SUAP {
 
             Models.Visualizza recordToUpdate = ctx.Visualizzas.Where(i => i.Id == recordId).FirstOrDefault();
 
-            recordToUpdate.VisApertura = newValues["VisApertura"].ToString();
+            if (recordToUpdate != null)
+                recordToUpdate.VisApertura = newValues["VisApertura"].ToString();
 
              ctx.SaveChanges();
+             ctx.Dispose();
     }
 
         protected void RadGrid_Visualizza_DeleteCommand(object sender, Telerik.Web.UI.GridCommandEventArgs e) {
@@ -94,9 +96,11 @@ namespace SUAP {
 
                 Models.Visualizza recordToDelete = ctx.Visualizzas.Where(i => i.Id == recordId).FirstOrDefault();
 
-                ctx.Visualizzas.Remove(recordToDelete);
+                if (recordToDelete != null)
+                    ctx.Visualizzas.Remove(recordToDelete);
 
                 ctx.SaveChanges();
+                ctx.Dispose();
 
                 RadGrid_Visualizza.Rebind();
 
