@@ -43,7 +43,7 @@ namespace SUAP.controls
             Guid newUserId = (Guid)myUser.ProviderUserKey;
 
             // Legge il telefono
-            string siteName = ((TextBox)CreateUserWizard1.CreateUserStep.ContentTemplateContainer.FindControl("txbContactPhone")).Text;
+            string contactPhone = ((TextBox)CreateUserWizard1.CreateUserStep.ContentTemplateContainer.FindControl("txbContactPhone")).Text;
 
             //Inserisce la riga nella tabella User_Profile
             string connectionString = ConfigurationManager.ConnectionStrings["SUAP"].ConnectionString;
@@ -53,7 +53,7 @@ namespace SUAP.controls
                 myConnection.Open();
                 SqlCommand myCommand = new SqlCommand(insertCommand, myConnection);
                 myCommand.Parameters.AddWithValue("@UserId", newUserId);
-                myCommand.Parameters.AddWithValue("@UserTel", siteName);
+                myCommand.Parameters.AddWithValue("@UserTel", contactPhone);
                 myCommand.ExecuteNonQuery();
                 myConnection.Close();
             }
