@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using System.Security.Cryptography;
 using System.Web.Security;
 using System.Net.Mail;
-using System.Net;
 using System.Web;
 using System.Web.Caching;
 
@@ -166,7 +165,6 @@ namespace SUAP
             try
             {
                 //preparo email
-                string recipients = to;
                 string subject = "SUAP - Reset Password";
                 string body;
                 if (newpw == null)
