@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -159,7 +160,7 @@ namespace SUAP.Stubs.SqlServer
         {
             string packetSize = BitConverter.ToInt32(message, 8).ToString();
             EnvChange(1, Unicode("SUAP", 1), new byte[] { 0 });
-            EnvChange(7, new byte[] { 5, 0x09, 0x04, 0xD0, 0x00, 0x34 }, new byte[] { 0 });
+            EnvChange(7, new byte[] { (byte)Collation.Length }.Concat(Collation).ToArray(), new byte[] { 0 });
             EnvChange(4, Unicode(packetSize, 1), Unicode("4096", 1));
             byte[] name = Unicode("Microsoft SQL Server", 1);
             Put(0xAD);
